@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ActivateOnWake : MonoBehaviour {
+	
+	public GameObject[] stufftowake;
+	public GameObject[] stufftoalwayswake;
+	
+	/// <summary>
+	/// Runs in Awake so the targets are active before other objects' Start methods run; a null
+	/// entry throws.
+	/// </summary>
+	void Awake () 
+	{
+		foreach(GameObject jimmy in stufftowake)
+		{
+			jimmy.SetActive(true);
+		}
+		foreach(GameObject osteoporosis in stufftoalwayswake)
+		{
+			osteoporosis.SetActive(true);
+		}
+	}
+}

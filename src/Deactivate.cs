@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Deactivate : MonoBehaviour {
+	
+	public void Deactivator()
+	{
+		gameObject.SetActive(false);
+	}
+}

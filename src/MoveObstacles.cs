@@ -1,0 +1,20 @@
+using UnityEngine;
+using Assets.Scripts;
+
+/// <summary>
+/// Both messages are empty, so this component does nothing itself.
+/// </summary>
+public class MoveObstacles : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Both messages are empty, so this component does nothing itself.
+/// </summary>
+public class NewBehaviourScript : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}
