@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SaveLoad;
 
 /// <summary>
 /// Shows the player's remaining lives (GooLeft) in the first child Text.
@@ -22,6 +21,6 @@ public class LiveWindowController : MonoBehaviour
 	public void UpdateLives()
 	{
 		// The int cast drops any fractional part of GooLeft before display.
-		base.GetComponentInChildren<Text>().text = ((int)SaveFile.GetPlayerDetails().GooLeft).ToString();
+		base.GetComponentInChildren<Text>().text = ((int)SaveLoad.SaveFile.GetPlayerDetails().GooLeft).ToString();
 	}
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Assets.Scripts;
-using SaveLoad;
 
 public class LoadLevel : MonoBehaviour
 {
@@ -18,9 +16,9 @@ public class LoadLevel : MonoBehaviour
 	/// </summary>
 	public void DoLoadLevel(string levelName)
 	{
-		if(SaveFile.GetPlayerDetails().GooLeft > 1)
+		if(SaveLoad.SaveFile.GetPlayerDetails().GooLeft > 1)
 		{
-			SaveFile.GetPlayerDetails().GooLeft--;
+			SaveLoad.SaveFile.GetPlayerDetails().GooLeft--;
 			SaveLoad.Save();
 			LoadLevelAsync(levelName);
 		}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Scripts;
 
 /// <summary>
 /// Both messages are empty, so this component does nothing itself.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SaveLoad;
-using Assets.Scripts;
+using DG.Tweening;
 
 public class NoRemainingGooController : MonoBehaviour
 {
@@ -31,5 +30,11 @@ public class NoRemainingGooController : MonoBehaviour
 	public void EnableOnPlay()
 	{
 		transform.localScale = new Vector3(1, 1, 1);
+	}
+
+	public void ScaleIn()
+	{
+		EnableOnPlay();
+		rect.DOScale(new Vector3(1, 1, 1), 0.5f);
 	}
 }

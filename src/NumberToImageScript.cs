@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SaveLoad;
-using Assets.Scripts;
 
 public class NumberToImageScript : MonoBehaviour
 {
@@ -25,7 +23,7 @@ public class NumberToImageScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (IsBestScore) { SetNumber(SaveFile.HighScore); } else { SetNumber(gm.GetNumberOfPipesPassed()); }
+        if (IsBestScore) { SetNumber(SaveLoad.SaveFile.HighScore); } else { SetNumber(gm.GetNumberOfPipesPassed()); }
 
         
     }

@@ -2,6 +2,8 @@ using UnityEngine;
 
 using UnityEngine.UI;
 
+using DG.Tweening;
+
 
 public class QuitController : MonoBehaviour {
 	
@@ -29,6 +31,11 @@ public class QuitController : MonoBehaviour {
 
 	public void EnableOnPlay() {
 		this.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
+	}
+
+	public void ScaleIn() {
+		this.EnableOnPlay();
+		this.rect.DOScale(new Vector3(1.0f,1.0f,1.0f), 0.5f);
 	}
 
 	public void DoQuit() {

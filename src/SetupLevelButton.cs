@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SaveLoad;
 
 public class SetupLevelButton : MonoBehaviour {
 
@@ -22,13 +21,13 @@ public class SetupLevelButton : MonoBehaviour {
 			if ((infoWindowObject = GameObject.Find("LevelInfoWindow")) != null)
 			{
 				SetupLevelInfoWindow infoWindow = infoWindowObject.GetComponent<SetupLevelInfoWindow>();
-				GetComponent<Button>().onClick.AddListener(() => { infoWindow.SetUpLevelWindow(levelName, buttonNumber); });
+				GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => { infoWindow.SetUpLevelWindow(levelName, buttonNumber); });
 			}
 
-			LevelInfo levelInfo = SaveFile.GetLevelDetails(levelName);
+			LevelInfo levelInfo = SaveLoad.SaveFile.GetLevelDetails(levelName);
 			base.GetComponentInChildren<SetupFillStars>().Setup(levelInfo.Stars);
 		} else {
-            gameObject.GetComponent<Button>().interactable = false;
+            gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;
             base.GetComponentInChildren<SetupFillStars>().Setup(0);
         }
     }

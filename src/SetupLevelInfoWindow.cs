@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SaveLoad;
 
 public class SetupLevelInfoWindow : MonoBehaviour
 {
@@ -9,7 +8,7 @@ public class SetupLevelInfoWindow : MonoBehaviour
     /// </summary>
     public void SetUpLevelWindow(string levelName, int levelNumber)
     {
-        LevelInfo levelInfo = SaveFile.GetLevelDetails(levelName);
+        LevelInfo levelInfo = SaveLoad.SaveFile.GetLevelDetails(levelName);
         GetComponentInChildren<SetupFillStars>().Setup(levelInfo.Stars);
         GetComponent<MoveMenuWindowIn>().MoveIn();
     }
