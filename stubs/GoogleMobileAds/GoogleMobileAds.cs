@@ -4,16 +4,6 @@ namespace GoogleMobileAds.Api {
 	public enum AdPosition { Top, Bottom }
 
 	public class AdSize {
-
-		public static readonly AdSize Banner = new AdSize (320, 50);
-
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-
-		public AdSize (int width, int height) {
-			Width = width;
-			Height = height;
-		}
 	}
 
 	public class AdRequest {
@@ -47,6 +37,7 @@ namespace GoogleMobileAds.Common {
 
 	public interface IGoogleMobileAdsInterstitialClient {
 		void CreateInterstitialAd (string adUnitId);
+		void LoadAd (AdRequest request);
 		bool IsLoaded ();
 		void ShowInterstitial ();
 		void DestroyInterstitial ();

@@ -3,11 +3,9 @@ using UnityEngine;
 
 public static class SensorHelper {
 
-	public static bool active { get; private set; }
-
 	public static Quaternion rotation { get; set; } = Quaternion.identity;
 
+	// Nothing to switch on: the host sets the rotation.
 	public static void ActivateRotation () {
-		active = true;
 	}
 }

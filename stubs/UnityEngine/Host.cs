@@ -66,6 +66,18 @@ namespace StubHost {
 			Screen.height = height;
 		}
 
+		// The editor's part: OnDrawGizmos to every behaviour of the scene.
+		public static void DrawGizmos () {
+			foreach (GameObject g in SceneObjects)
+				foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour>()) Engine.Send(m, "OnDrawGizmos");
+		}
+
+		// A mouse press at a screen point: OnMouseDown to the object whose collider is under it.
+		public static void MouseDown (float x, float y) {
+			Collider2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(new Vector3(x, y)), Vector2.zero).collider;
+			if (hit != null) hit.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+		}
+
 		public static bool Quitting { get { return Engine.quitting; } }
 
 		// Exceptions that scripts threw during messages and coroutines (Unity logs them and goes on).

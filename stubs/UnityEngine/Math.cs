@@ -136,7 +136,7 @@ namespace UnityEngine {
 		internal static System.Random rng = new System.Random(1);
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range (float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-		[Obsolete] public static float RandomRange (float min, float max) { return Range(min, max); }
+		public static float RandomRange (float min, float max) { return Range(min, max); }
 	}
 
 	public struct Keyframe {

@@ -29,7 +29,7 @@ namespace UnityEngine {
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 		public IEnumerator GetEnumerator () { return children.ToList().GetEnumerator(); }
-		[Obsolete] public Transform FindChild (string name) { return Find(name); }
+		public Transform FindChild (string name) { return Find(name); }
 		public Transform Find (string name) { return children.FirstOrDefault(c => c.name == name); }
 
 		public Vector3 TransformPoint (Vector3 p) {
@@ -44,7 +44,7 @@ namespace UnityEngine {
 
 		public void Rotate (Vector3 eulers) { rot = rot * Quaternion.Euler(eulers); }
 		// The legacy overload: turns about a world axis through this object's position, angle in radians.
-		[Obsolete] public void RotateAround (Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; }
+		public void RotateAround (Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; }
 
 		public Transform parent { get { return par; } set { SetParent(value); } }
 		public void SetParent (Transform p) { SetParent(p, true); }
