@@ -114,8 +114,6 @@ public static partial class Scenes {
 		LevelSelectOnBack back = Make("Back", null).AddComponent<LevelSelectOnBack>();
 		back.man = gm;
 		back.BackMenu = UI("BackMenu", canvas);
-		Deactivate close = back.BackMenu.AddComponent<Deactivate>();
-		Button("Resume", back.BackMenu.transform, () => { close.Deactivator(); gm.UnPause(); });
 		Button("ToMenu", back.BackMenu.transform, gm.PreviousLevel);
 		back.BackMenu.SetActive(false);
 	}

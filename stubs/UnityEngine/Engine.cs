@@ -17,7 +17,7 @@ namespace UnityEngine {
 		internal static List<Exception> errors = new List<Exception>();
 		internal static int assetBuild, building, frame, loadedLevel = -1, pendingLevel = -1;
 		internal static bool inFrame, quitting;
-		static double fixedTime;
+		internal static double fixedTime;
 		static List<GameObject> pending = new List<GameObject>();
 		static Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 
@@ -241,16 +241,25 @@ namespace UnityEngine {
 			return g;
 		}
 
+		// Like Unity's serialization: objects of the clone are re-pointed, arrays and serializable classes
+		// (lists, events, settings) are copied, everything else is shared.
 		static object Remap (object v, Dictionary<object, object> map) {
 			object n;
-			if (v is Object && map.TryGetValue(v, out n)) return n;
+			if (v == null || v is string || v is Delegate) return v;
+			if (map.TryGetValue(v, out n)) return n;
+			Type t = v.GetType();
 			Array a = v as Array;
-			if (a != null && typeof(Object).IsAssignableFrom(a.GetType().GetElementType())) {
-				Array copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+			if (a != null) {
+				Array copy = Array.CreateInstance(t.GetElementType(), a.Length);
+				map[v] = copy;
 				for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);
 				return copy;
 			}
-			return v;
+			if (v is Object || t.IsValueType || !t.IsSerializable) return v;
+			object clone = map[v] = typeof(object).GetMethod("MemberwiseClone", Flags).Invoke(v, null);
+			for (; t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(Flags | BindingFlags.DeclaredOnly)) f.SetValue(clone, Remap(f.GetValue(v), map));
+			return clone;
 		}
 	}
 }

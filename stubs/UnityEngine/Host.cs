@@ -16,6 +16,7 @@ namespace StubHost {
 			Engine.loads.Clear();
 			Engine.errors.Clear();
 			Engine.loadedLevel = Engine.pendingLevel = -1;
+			Engine.fixedTime = 0;
 			Engine.quitting = false;
 			Input.keys.Clear();
 			Input.touch = null;

@@ -6,12 +6,14 @@ namespace UnityEngine.Events {
 	public delegate void UnityAction ();
 	public delegate void UnityAction<T0> (T0 arg0);
 
+	[Serializable]
 	public class UnityEvent {
 		List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener (UnityAction call) { calls.Add(call); }
 		public void Invoke () { foreach (UnityAction call in calls.ToArray()) call(); }
 	}
 
+	[Serializable]
 	public class UnityEvent<T0> {
 		List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener (UnityAction<T0> call) { calls.Add(call); }
@@ -45,15 +47,18 @@ namespace UnityEngine.UI {
 			get { return current; }
 			set { if (current == value) return; current = value; onValueChanged.Invoke(value); }
 		}
+		[Serializable]
 		public class SliderEvent : UnityEvent<float> { }
 	}
 
 	public class Button : MonoBehaviour {
 		public bool interactable = true;
 		public Button.ButtonClickedEvent onClick = new Button.ButtonClickedEvent();
+		[Serializable]
 		public class ButtonClickedEvent : UnityEvent { }
 	}
 
+	[Serializable]
 	public class RectOffset {
 		public int left, right, top, bottom;
 	}
