@@ -351,7 +351,7 @@ public class DevTests : BlobTest {
 			Add<PhoneDontSleep>("Awake");
 			Add<Escape>("Escape");
 		});
-		Screen.sleepTimeout = SleepTimeout.SystemSetting;
+		Screen.sleepTimeout = 0;
 		SensorHelper.rotation = Quaternion.AngleAxis(90, Vector3.forward);
 		Host.Tilt(new Vector3(0.5f, 0, 0));
 		Host.RunFrames(20, 1 / 30f);

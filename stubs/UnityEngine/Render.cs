@@ -80,7 +80,7 @@ namespace UnityEngine {
 		public void SetTexture (int nameID, Texture value) { mainTexture = value; }
 	}
 
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+	public enum TextureFormat { RGB24 = 3 }
 
 	public class Texture : Object {
 		public int width, height;
