@@ -232,6 +232,7 @@ public class PieceTests : BlobTest {
 		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Bonus>().Length);
 		Assert.Null(Obj("Mine"));
 		Assert.All(Sys.Particles, p => Assert.Equal(1, p.Velocity.magnitude, 3));
+		Assert.All(Sys.Particles, p => Assert.True(p.Velocity.x * (p.Position.x - 0.02f) + p.Velocity.y * (p.Position.y - 0.03f) > 0));
 	}
 
 	[Fact]
