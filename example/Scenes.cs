@@ -56,15 +56,19 @@ public static partial class Scenes {
 		return w.AddComponent<T>();
 	}
 
+	static void QuitWindow (Transform parent) {
+		QuitController quit = Window<QuitController>("QuitWindow", parent);
+		Button("Quit", quit.transform.Find("BackPanel"), quit.DoQuit);
+		Button("Stay", quit.transform.Find("BackPanel"), quit.DisableWhenComplete);
+	}
+
 	static void SplashScreen () {
 		Camera();
 		SplashScreenController splash = UI("SplashScreen", null).AddComponent<SplashScreenController>();
 		Label("Title", splash.transform, "Blob");
 		Button("Play", splash.transform, splash.Play);
 		Button("Back", splash.transform, splash.Back);
-		QuitController quit = Window<QuitController>("QuitWindow", splash.transform);
-		Button("Quit", quit.transform.Find("BackPanel"), quit.DoQuit);
-		Button("Stay", quit.transform.Find("BackPanel"), quit.DisableWhenComplete);
+		QuitWindow(splash.transform);
 	}
 
 	static SetupFillStars Stars (Transform parent) {
@@ -96,9 +100,7 @@ public static partial class Scenes {
 		selection.horizontalLayout = menu.horizontalGroup = row.GetComponent<GridLayoutGroup>();
 		menu.scroll = levels.GetComponent<ScrollRect>();
 		Button("Quit", menu.transform, menu.Quit);
-		QuitController quit = Window<QuitController>("QuitWindow", menu.transform);
-		Button("Quit", quit.transform.Find("BackPanel"), quit.DoQuit);
-		Button("Stay", quit.transform.Find("BackPanel"), quit.DisableWhenComplete);
+		QuitWindow(menu.transform);
 
 		Transform windows = UI("Windows", null).transform;
 		menu.windowsContainer = (RectTransform)windows;
