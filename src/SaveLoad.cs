@@ -49,9 +49,8 @@ public static class SaveLoad
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new SaveFileBinder();
-            FileStream file = File.Open(Application.persistentDataPath + fileName, FileMode.Open);
-            saveFile = (SaveFile)bf.Deserialize(file);
-            file.Close();
+            using (FileStream file = File.Open(Application.persistentDataPath + fileName, FileMode.Open))
+                saveFile = (SaveFile)bf.Deserialize(file);
         }
         else
         {

@@ -35,9 +35,12 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void SaveHoldingAForeignTypeIsRefused () {
+	public void SaveHoldingAForeignTypeIsRefusedThenSavedOver () {
 		using (FileStream f = File.Create(SavePath)) new BinaryFormatter().Serialize(f, new Foreign());
 		Assert.Throws<SerializationException>(() => SaveLoad.Load());
+		SaveLoad.Save();
+		SaveLoad.SaveFile = null;
+		Assert.NotNull(SaveLoad.SaveFile.GetPlayerDetails());
 	}
 
 	[Fact]
