@@ -26,12 +26,12 @@ public class BlobEbirdTests : GameTest {
 		Frames(1);
 	}
 
-	// Holds Space while the blob is below the middle of the gap ahead, as a player would.
+	// Holds Space while the blob, left to coast, would stop below the middle of the gap ahead, as a player would.
 	static void Fly (int frames) {
 		for (int i = 0; i < frames; i++) {
 			LPBody[] bodies = Obj("Obstacles").GetComponentsInChildren<LPBody>();
-			float gap = bodies.Length > 1 ? bodies[1].transform.position.y + 8 : 0;
-			Host.SetKey(KeyCode.Space, Gm.Blob.transform.position.y < gap);
+			float gap = bodies.Length > 1 ? bodies[1].transform.position.y + 8 : 0, y = Gm.Blob.transform.position.y, v = Gm.Blob.GetVelocity().y;
+			Host.SetKey(KeyCode.Space, y + v * Mathf.Abs(v) / 2 < gap);
 			Frames(1);
 		}
 	}

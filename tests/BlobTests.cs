@@ -283,21 +283,14 @@ public class PieceTests : BlobTest {
 	static float Turn (string name) { return (Obj(name).transform.rotation * Vector3.right).y; }
 
 	[Fact]
-	public void PressedButtonMovesDoorsAndPaddle () {
-		Doors();
-		Push(-0.1f);
-		Assert.Equal(-1, Turn("Hinge"), 2);
-		Assert.Equal(-1, Obj("Slide").transform.position.x, 3);
-		Assert.Equal(-1, Turn("Paddle"), 2);
-	}
-
-	[Fact]
 	public void ButtonFiresOncePerCrossingAndDoorsReverse () {
 		Doors();
 		Push(-0.1f);
 		Push(0.2f);
 		Push(-0.1f);
 		Assert.Equal(-1, Turn("Hinge"), 2);
+		Assert.Equal(-1, Obj("Slide").transform.position.x, 3);
+		Assert.Equal(-1, Turn("Paddle"), 2);
 		Push(0.4f);
 		Push(-0.1f);
 		Assert.Equal(0, Turn("Hinge"), 2);

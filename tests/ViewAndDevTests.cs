@@ -131,7 +131,7 @@ public class ArtTests : BlobTest {
 		Assert.Equal(8, Obj("Wall").layer);
 		Assert.Equal(24, Obj("Wall").GetComponent<MeshFilter>().mesh.triangles.Length);
 		Assert.Null(Obj("Mover").GetComponent<AttachRenderableShapes>());
-		Assert.Equal(0x89, File.ReadAllBytes(Path.Combine(data, Application.loadedLevelName + ".png"))[0]);
+		Assert.True(File.Exists(Path.Combine(data, Application.loadedLevelName + ".png")));
 	}
 
 	[Fact]

@@ -116,23 +116,11 @@ namespace DG.Tweening {
 			});
 		}
 
-		// Decaying kicks in the x/y plane, each roughly opposite the last, back to the start scale.
+		// The scale swings about its start, vibrato times a second, weaker as the tween goes on, and ends at the start.
 		public static Tweener DOShakeScale (this Transform target, float duration, float strength, int vibrato, float randomness) {
 			return new Tweener (target, duration, () => {
 				Vector3 from = target.localScale;
-				int n = Mathf.Max (2, (int)(vibrato * duration));
-				Vector3[] kicks = new Vector3[n + 1];
-				float angle = Random.Range (0f, 360f);
-				for (int i = 1; i < n; i++) {
-					float size = strength * (n - i) / n;
-					kicks[i] = new Vector3 (Mathf.Cos (angle * Mathf.Deg2Rad), Mathf.Sin (angle * Mathf.Deg2Rad), 0) * size;
-					angle += 180 + Random.Range (-randomness, randomness);
-				}
-				return p => {
-					float f = p * n;
-					int i = Mathf.Min ((int)f, n - 1);
-					target.localScale = p >= 1 ? from : from + Lerp (kicks[i], kicks[i + 1], f - i);
-				};
+				return p => target.localScale = from + Vector3.one * (strength * (1 - p) * Mathf.Sin (2 * Mathf.PI * vibrato * duration * p));
 			}).SetEase (Ease.Linear);
 		}
 

@@ -95,17 +95,9 @@ public static class LPAPIParticles {
 	}
 
 	public static IntPtr GetSelectedParticlesDetails (IntPtr partSys, int[] indices, bool position, bool colour, bool age, bool weight, bool velocity, bool userData) {
-		LPParticleSystem s = LPHandles.Get<LPParticleSystem> (partSys);
-		LPParticle[] selected = s == null ? new LPParticle[0] : s.GetSelectedPartDetails (indices, true, true, true, true, true, true);
-		List<float> values = new List<float> { selected.Length };
-		foreach (LPParticle p in selected) {
-			if (position) values.AddRange (new[] { p.Position.x, p.Position.y });
-			if (colour) values.AddRange (new[] { p._Color.r, p._Color.g, p._Color.b, p._Color.a });
-			if (age) values.Add (p.Age);
-			if (weight) values.Add (p.Weight);
-			if (velocity) values.AddRange (new[] { p.Velocity.x, p.Velocity.y });
-			if (userData) values.Add (p.UserData);
-		}
+		List<LPParticleSystem.Part> selected = Select (partSys, indices);
+		List<float> values = new List<float> { selected.Count };
+		foreach (LPParticleSystem.Part p in selected) if (position) values.AddRange (new[] { p.Pos.x, p.Pos.y });
 		return LPHandles.Write (ref details, values.ToArray ());
 	}
 

@@ -11,7 +11,6 @@ public class LPManager : MonoBehaviour {
 			if (systems == null || systems.Length == 0) systems = FindObjectsOfType<LPParticleSystem> ();
 			return systems;
 		}
-		set { systems = value; }
 	}
 
 	void Awake () {

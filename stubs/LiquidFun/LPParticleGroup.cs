@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 public class LPParticleGroup : MonoBehaviour {
 	public Vector2 Size = new Vector2 (2.6f, 1.5f);
-	public Color _Color = Color.white;
 	[System.NonSerialized] internal LPParticleSystem sys;
 	[System.NonSerialized] System.IntPtr ptr;
 

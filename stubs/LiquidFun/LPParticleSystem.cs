@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 public struct LPParticle {
 	public Vector3 Position;
-	public Color _Color;
-	public float Age;
-	public float Weight;
 	public Vector2 Velocity;
 	public int UserData;
 }
@@ -24,8 +21,6 @@ public struct LPSystemPartPartContact {
 public class LPParticleSystem : MonoBehaviour {
 	internal class Part {
 		internal Vector2 Pos, Vel, Force;
-		internal Color Colour;
-		internal float Age, Weight;
 		internal int UserData;
 		internal LPParticleGroup Group;
 		internal bool Dead;
@@ -51,7 +46,7 @@ public class LPParticleSystem : MonoBehaviour {
 		get {
 			if (snapshot == null) {
 				snapshot = new LPParticle[Parts.Count];
-				for (int i = 0; i < snapshot.Length; i++) snapshot[i] = Details (parts[i], true, true, true, true, true, true);
+				for (int i = 0; i < snapshot.Length; i++) snapshot[i] = new LPParticle { Position = parts[i].Pos, Velocity = parts[i].Vel, UserData = parts[i].UserData };
 			}
 			return snapshot;
 		}
@@ -88,24 +83,14 @@ public class LPParticleSystem : MonoBehaviour {
 		return new List<LPSystemPartPartContact> (partContacts);
 	}
 
+	// Only the velocity, the one detail its callers ask for.
 	public LPParticle[] GetSelectedPartDetails (int[] indices, bool position, bool colour, bool age, bool weight, bool velocity, bool userdata) {
 		LPParticle[] result = new LPParticle[Count (indices)];
 		for (int i = 0; i < result.Length; i++) {
 			Part p = At (indices[i + 1]);
-			if (p != null) result[i] = Details (p, position, colour, age, weight, velocity, userdata);
+			if (p != null && velocity) result[i].Velocity = p.Vel;
 		}
 		return result;
-	}
-
-	static LPParticle Details (Part p, bool position, bool colour, bool age, bool weight, bool velocity, bool userdata) {
-		LPParticle r = new LPParticle ();
-		if (position) r.Position = p.Pos;
-		if (colour) r._Color = p.Colour;
-		if (age) r.Age = p.Age;
-		if (weight) r.Weight = p.Weight;
-		if (velocity) r.Velocity = p.Vel;
-		if (userdata) r.UserData = p.UserData;
-		return r;
 	}
 
 	// Groups wait here from their Awake until the manager's first system exists.
@@ -127,7 +112,7 @@ public class LPParticleSystem : MonoBehaviour {
 		groups.Add (g);
 		for (int y = 0; y < rows; y++)
 			for (int x = 0; x < columns; x++)
-				parts.Add (new Part { Group = g, Colour = g._Color, Pos = g.transform.position + g.transform.rotation * new Vector3 ((x - (columns - 1) / 2f) * d, (y - (rows - 1) / 2f) * d) });
+				parts.Add (new Part { Group = g, Pos = g.transform.position + g.transform.rotation * new Vector3 ((x - (columns - 1) / 2f) * d, (y - (rows - 1) / 2f) * d) });
 		snapshot = null;
 		bodyContacts = null;
 		partContacts = null;
@@ -158,7 +143,6 @@ public class LPParticleSystem : MonoBehaviour {
 		foreach (Part p in Parts) {
 			p.Vel += (gravity + p.Force) * dt;
 			p.Force = Vector2.zero;
-			p.Age += dt;
 			Vector2 next = p.Pos + p.Vel * dt;
 			if (shapes.Exists (s => s.Static && s.Contains (next))) p.Vel = Vector2.zero;
 			else p.Pos = next;
@@ -187,7 +171,6 @@ public class LPParticleSystem : MonoBehaviour {
 		partContacts = new List<LPSystemPartPartContact> ();
 		for (int i = 0; i < Parts.Count; i++) {
 			Part p = parts[i];
-			p.Weight = 0;
 			int cx = (int)Mathf.Floor (p.Pos.x / d), cy = (int)Mathf.Floor (p.Pos.y / d);
 			for (int x = cx - 1; x <= cx + 1; x++)
 				for (int y = cy - 1; y <= cy + 1; y++) {
@@ -198,9 +181,6 @@ public class LPParticleSystem : MonoBehaviour {
 						// A new group's neighbours, one diameter apart give or take rounding, are not closer.
 						if (v.sqrMagnitude >= d * d * 0.9999f) continue;
 						partContacts.Add (new LPSystemPartPartContact { ParticleAIndex = j, ParticleBIndex = i });
-						float w = 1 - v.magnitude / d;
-						p.Weight += w;
-						parts[j].Weight += w;
 					}
 				}
 			long key = ((long)cx << 32) ^ (uint)cy;

@@ -65,7 +65,6 @@ namespace UnityEngine {
 			if (Engine.inFrame) Engine.pendingLevel = index;
 			else Engine.LoadScene(index, false);
 		}
-		public static void LoadLevelAdditive (string name) { Engine.LoadScene(Engine.SceneIndex(name), true); }
 		public static void LoadLevelAdditive (int index) { Engine.LoadScene(index, true); }
 		public static AsyncOperation LoadLevelAsync (string name) {
 			AsyncOperation op = new AsyncOperation { level = Engine.SceneIndex(name) };
@@ -85,7 +84,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log (object message) { Console.WriteLine(message); }
-		public static void LogError (object message) { Console.Error.WriteLine(message); }
 	}
 
 	public class Camera : Behaviour {

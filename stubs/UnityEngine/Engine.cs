@@ -32,7 +32,7 @@ namespace UnityEngine {
 				foreach (GameObject d in Tree(c.gameObject)) yield return d;
 		}
 
-		internal static bool Send (Component c, string message) {
+		internal static void Send (Component c, string message) {
 			var key = Tuple.Create(c.GetType(), message);
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m)) {
@@ -40,14 +40,13 @@ namespace UnityEngine {
 					m = t.GetMethod(message, Flags | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				methods[key] = m;
 			}
-			if (m == null) return false;
+			if (m == null) return;
 			try {
 				IEnumerator routine = m.Invoke(c, null) as IEnumerator;
-				if (routine != null) StartCoroutine((MonoBehaviour)c, routine, message);
+				if (routine != null) StartCoroutine((MonoBehaviour)c, routine);
 			} catch (TargetInvocationException e) {
 				Log(e.InnerException);
 			}
-			return true;
 		}
 
 		internal static void Log (Exception e) {
@@ -135,8 +134,8 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine, string name) {
-			Coroutine c = new Coroutine { owner = owner, name = name };
+		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine) {
+			Coroutine c = new Coroutine { owner = owner };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Advance(c);

@@ -24,7 +24,6 @@ namespace UnityEngine {
 
 		public static Object Instantiate (Object original) { return Engine.Clone(original, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, Tuple.Create(position, rotation)); }
-		public static T Instantiate<T> (T original) where T : Object { return (T)Engine.Clone(original, null); }
 		public static void Destroy (Object obj) { Destroy(obj, 0); }
 		public static void Destroy (Object obj, float t) {
 			if (obj == null) return;
@@ -54,7 +53,6 @@ namespace UnityEngine {
 		[NonSerialized] internal bool asset, keep;
 		[NonSerialized] Transform t;
 
-		public GameObject () : this("New Game Object") { }
 		public GameObject (string name, params Type[] types) {
 			this.name = name;
 			asset = Engine.assetBuild > 0;
@@ -107,21 +105,16 @@ namespace UnityEngine {
 		public Component GetComponent (string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public T[] GetComponents<T> () { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
 		public Component[] GetComponents (Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
-		public T GetComponentInChildren<T> () { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T> (bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+		public T GetComponentInChildren<T> () { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T> () { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public Component[] GetComponentsInChildren (Type type) { return GetComponentsInChildren(type, false); }
 		public Component[] GetComponentsInChildren (Type type, bool includeInactive) {
 			return Engine.Tree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents(type)).ToArray();
 		}
 
-		public void SendMessage (string methodName) { SendMessage(methodName, SendMessageOptions.RequireReceiver); }
 		public void SendMessage (string methodName, SendMessageOptions options) {
-			bool received = false;
 			if (activeInHierarchy)
-				foreach (MonoBehaviour m in GetComponents<MonoBehaviour>()) received |= Engine.Send(m, methodName);
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				foreach (MonoBehaviour m in GetComponents<MonoBehaviour>()) Engine.Send(m, methodName);
 		}
 
 		public static GameObject Find (string name) { return Engine.objects.FirstOrDefault(g => g.name == name && !g.dying && g.activeInHierarchy); }
@@ -141,10 +134,8 @@ namespace UnityEngine {
 		public Component GetComponent (string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T> () { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T> () { return go.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T> (bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T> () { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren (Type type) { return go.GetComponentsInChildren(type); }
 		public Component[] GetComponentsInChildren (Type type, bool includeInactive) { return go.GetComponentsInChildren(type, includeInactive); }
 		public void SendMessage (string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 	}
@@ -163,19 +154,17 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Behaviour {
-		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine (string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine (string methodName, object value) {
 			var m = GetType().GetMethod(methodName, Engine.Flags);
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }), methodName);
+			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
 		}
-		public void StopCoroutine (string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.name == methodName); }
 	}
 
 	public class YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
-		internal string name;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal int frame;
@@ -186,7 +175,7 @@ namespace UnityEngine {
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {

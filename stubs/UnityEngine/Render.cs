@@ -41,23 +41,10 @@ namespace UnityEngine {
 	public class Mesh : Object {
 		public Vector3[] vertices = new Vector3[0];
 		public int[] triangles = new int[0];
-		public Vector3[] normals = new Vector3[0];
-		public Vector3 boundsMin, boundsMax;
 		public int subMeshCount = 1;
-		public void RecalculateNormals () {
-			normals = new Vector3[vertices.Length];
-			for (int i = 0; i + 2 < triangles.Length; i += 3) {
-				Vector3 a = vertices[triangles[i]], b = vertices[triangles[i + 1]], c = vertices[triangles[i + 2]];
-				Vector3 u = b - a, v = c - a, n = new Vector3(u.y * v.z - u.z * v.y, u.z * v.x - u.x * v.z, u.x * v.y - u.y * v.x);
-				for (int k = 0; k < 3; k++) normals[triangles[i + k]] += n;
-			}
-			normals = normals.Select(n => n.normalized).ToArray();
-		}
-		public void RecalculateBounds () {
-			if (vertices.Length == 0) { boundsMin = boundsMax = Vector3.zero; return; }
-			boundsMin = new Vector3(vertices.Min(v => v.x), vertices.Min(v => v.y), vertices.Min(v => v.z));
-			boundsMax = new Vector3(vertices.Max(v => v.x), vertices.Max(v => v.y), vertices.Max(v => v.z));
-		}
+		// Nothing draws, so there are no normals or bounds to keep.
+		public void RecalculateNormals () { }
+		public void RecalculateBounds () { }
 		// Without matrices the vertices stay as they are; merged, all triangles form one submesh.
 		public void CombineMeshes (CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) {
 			var verts = new List<Vector3>();
@@ -69,7 +56,6 @@ namespace UnityEngine {
 			vertices = verts.ToArray();
 			triangles = tris.ToArray();
 			subMeshCount = mergeSubMeshes ? 1 : combine.Length;
-			RecalculateBounds();
 		}
 	}
 

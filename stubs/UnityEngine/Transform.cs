@@ -23,7 +23,7 @@ namespace UnityEngine {
 			get { return par == null ? rot : par.rotation * rot; }
 			set { rot = par == null ? value : Quaternion.Inverse(par.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 lossyScale { get { return par == null ? scale : Vector3.Scale(par.lossyScale, scale); } }
 		public Transform root { get { return par == null ? this : par.root; } }
 		public int childCount { get { return children.Count; } }
