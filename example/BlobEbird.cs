@@ -97,6 +97,7 @@ public static partial class Scenes {
 
 		Transform canvas = UI("Canvas", null).transform;
 		gm.GameLogo = (RectTransform)UI("Logo", canvas, typeof(Image)).transform;
+		Button("Start", canvas, gm.StartGame);
 		gm.ScoreCounter = Digits("Score", canvas, false).gameObject;
 		Label("BestLabel", canvas, "Best");
 		Digits("Best", canvas, true);

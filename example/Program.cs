@@ -1,6 +1,7 @@
 // The start: does Unity's and the phone's part. Registers the scenes, loads the splash screen and
 // reads commands, one a line, from standard input (see README.md).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using StubHost;
@@ -36,16 +37,16 @@ public static class Program {
 		case "key": Host.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w[2] == "down"); break;
 		case "touch": Host.Touch(F(w[1]), F(w[2])); break;
 		case "release": Host.Release(); break;
-		case "tilt": Host.Tilt(new Vector3(F(w[1]), F(w[2]), F(w[3]))); break;
 		case "orient": Host.Orient((DeviceOrientation)Enum.Parse(typeof(DeviceOrientation), w[1])); break;
-		case "click": Click(w[1]); break;
+		case "click": Click(w[1], w.Length > 2 ? int.Parse(w[2]) : 1); break;
 		case "show": Console.Write(Show()); break;
 		default: throw new ArgumentException("unknown command");
 		}
 	}
 
-	public static void Click (string name) {
-		GameObject g = GameObject.Find(name);
+	// The n-th button named name among what Show lists, in its order.
+	public static void Click (string name, int n = 1) {
+		GameObject g = Shown().Select(t => t.Item1).Where(o => o.name == name && o.GetComponent<UnityEngine.UI.Button>() != null).ElementAtOrDefault(n - 1);
 		UnityEngine.UI.Button b = g == null ? null : g.GetComponent<UnityEngine.UI.Button>();
 		if (b == null || !b.interactable) throw new ArgumentException("no button to press");
 		b.onClick.Invoke();
@@ -54,6 +55,13 @@ public static class Program {
 	// What the screen shows: active objects with a visible text, image or sprite, and the particles.
 	public static string Show () {
 		var s = new System.Text.StringBuilder("scene " + Application.loadedLevelName + "\n");
+		foreach (Tuple<GameObject, string> t in Shown()) s.AppendLine("  " + t.Item2);
+		LPParticleSystem sys = UnityEngine.Object.FindObjectOfType<LPParticleSystem>();
+		if (sys != null) s.AppendLine("  particles: " + sys.Particles.Length);
+		return s.ToString();
+	}
+
+	static IEnumerable<Tuple<GameObject, string>> Shown () {
 		Camera cam = Camera.main;
 		foreach (GameObject g in Host.SceneObjects.Where(g => g.activeInHierarchy)) {
 			Vector3 scale = g.transform.lossyScale, at = g.transform.position - cam.transform.position;
@@ -63,13 +71,10 @@ public static class Program {
 			TextMesh mesh = g.GetComponent<TextMesh>();
 			Image image = g.GetComponent<Image>();
 			SpriteRenderer sprite = g.GetComponent<SpriteRenderer>();
-			if (text != null && text.enabled) s.AppendLine("  " + name + ": \"" + text.text + "\"");
-			else if (mesh != null) s.AppendLine("  " + name + ": \"" + mesh.text + "\"");
-			else if (image != null && image.enabled && image.color.a > 0) s.AppendLine("  " + name + (image.sprite != null ? ": " + image.sprite.name : ""));
-			else if (sprite != null && sprite.enabled) s.AppendLine("  " + name + (sprite.sprite != null ? ": " + sprite.sprite.name : ""));
+			if (text != null && text.enabled) yield return Tuple.Create(g, name + ": \"" + text.text + "\"");
+			else if (mesh != null) yield return Tuple.Create(g, name + ": \"" + mesh.text + "\"");
+			else if (image != null && image.enabled && image.color.a > 0) yield return Tuple.Create(g, name + (image.sprite != null ? ": " + image.sprite.name : ""));
+			else if (sprite != null && sprite.enabled) yield return Tuple.Create(g, name + (sprite.sprite != null ? ": " + sprite.sprite.name : ""));
 		}
-		LPParticleSystem sys = UnityEngine.Object.FindObjectOfType<LPParticleSystem>();
-		if (sys != null) s.AppendLine("  particles: " + sys.Particles.Length);
-		return s.ToString();
 	}
 }

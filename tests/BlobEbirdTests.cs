@@ -111,9 +111,10 @@ public class BlobEbirdTests : GameTest {
 	[Fact]
 	public void BlobInTheFloorIsEatenAndTheRoundEnds () {
 		Start();
-		Gm.StartGame();
+		Click("Start");
 		Gm.AddToPipesPassed();
 		for (int i = 0; i < 600 && Goo == 390; i++) Frames(1);
+		Assert.Equal(0, Obj("Logo").GetComponent<Image>().color.a);
 		Assert.Equal(390 - Goo, Obj("Splat").GetComponent<ParticleSystem>().particleCount);
 		Assert.True(Obj("Collisions").GetComponent<AudioSource>().isPlaying);
 		Frames(60);

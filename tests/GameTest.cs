@@ -37,5 +37,5 @@ public abstract class GameTest : IDisposable {
 	protected static void Frames (int count) { Host.RunFrames(count); }
 	protected static T Find<T> () where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 	protected static GameObject Obj (string name) { return GameObject.Find(name); }
-	protected static void Click (string name) { Program.Click(name); }
+	protected static void Click (string name, int n = 1) { Program.Click(name, n); }
 }

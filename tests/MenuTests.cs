@@ -76,6 +76,7 @@ public class MenuTests : GameTest {
 		Frames(1);
 		Assert.True(File.Exists(SavePath));
 		Assert.Equal(0, Scale("QuitWindow"));
+		Assert.Throws<ArgumentException>(() => Click("Quit"));
 		Click("Back");
 		Frames(31);
 		Assert.Equal(1, Scale("QuitWindow"));
@@ -87,7 +88,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void MainMenuFitsTurnsAndShowsRegeneratedGoo () {
+	public void MainMenuFitsTurnsShowsRegeneratedGooAndQuits () {
 		Load("MainMenu");
 		Frames(1);
 		RectTransform menu = (RectTransform)Obj("MainMenu").transform;
@@ -106,6 +107,8 @@ public class MenuTests : GameTest {
 		Click("Quit");
 		Frames(31);
 		Assert.Equal(1, Scale("QuitWindow"));
+		Click("Quit", 2);
+		Assert.True(Host.Quitting);
 	}
 
 	[Fact]
@@ -186,6 +189,7 @@ public class MenuTests : GameTest {
 		Load("MainMenu");
 		Frames(1);
 		Click("LevelSelectButton(Clone)");
+		Frames(61);
 		Click("PlayLevel");
 		Assert.NotNull(Obj("Loading"));
 		SaveLoad.SaveFile = null;
@@ -201,6 +205,8 @@ public class MenuTests : GameTest {
 		Load("MainMenu");
 		Frames(1);
 		Player().GooLeft = 1;
+		Click("LevelSelectButton(Clone)");
+		Frames(61);
 		Click("PlayLevel");
 		Frames(31);
 		Assert.Equal(1, Scale("NoGooWindow"));
@@ -233,6 +239,8 @@ public class MenuTests : GameTest {
 		Frames(1);
 		Assert.NotEqual(Color.white, Obj("Music").GetComponent<Image>().color);
 		Assert.Equal(Color.white, Obj("SoundEffects").GetComponent<Image>().color);
+		Click("Options");
+		Frames(31);
 		Click("Music");
 		Assert.Equal(Color.white, Obj("Music").GetComponent<Image>().color);
 		Find<QuickOptionsMenu>().ToggleSoundEffects();
