@@ -46,8 +46,7 @@ public static class Program {
 
 	// The n-th button named name among what Show lists, in its order.
 	public static void Click (string name, int n = 1) {
-		GameObject g = Shown().Select(t => t.Item1).Where(o => o.name == name && o.GetComponent<UnityEngine.UI.Button>() != null).ElementAtOrDefault(n - 1);
-		UnityEngine.UI.Button b = g == null ? null : g.GetComponent<UnityEngine.UI.Button>();
+		UnityEngine.UI.Button b = Shown().Select(t => t.Item1.GetComponent<UnityEngine.UI.Button>()).Where(o => o != null && o.name == name).ElementAtOrDefault(n - 1);
 		if (b == null || !b.interactable) throw new ArgumentException("no button to press");
 		b.onClick.Invoke();
 	}
