@@ -87,9 +87,9 @@ public class AttachToParticle : MonoBehaviour
     {
         Vector2 angleParticlePosition = new Vector2(0,0);
         bool foundAngleParticle = false;
+        bool foundParticle = false;
         // Sprites stay hidden unless the tagged particle is found this frame, so the sprite
         // disappears once its particle is gone.
-        DisableSprites();
         if (sys.Particles != null)
         {
             foreach (LPParticle p in sys.Particles)
@@ -98,7 +98,7 @@ public class AttachToParticle : MonoBehaviour
                 if (p.UserData == thisUserData)
                 {
                     transform.position = new Vector3(p.Position.x, p.Position.y, startZ);
-                    EnableSprites();
+                    foundParticle = true;
                 }
                 if (p.UserData == thisUserData*thisUserData)
                 {
@@ -112,6 +112,7 @@ public class AttachToParticle : MonoBehaviour
                 FindAngleByParticlePositions(angleParticlePosition);
             }
         }
+        if (foundParticle) EnableSprites(); else DisableSprites();
     }
 
     void FindAngleByParticlePositions(Vector2 angleParticlePosition)

@@ -11,7 +11,7 @@ using DG.Tweening;
 public class BlockingCanvas : MonoBehaviour {
 	
 	private RectTransform rect;
-	private bool disabled = false;
+	private bool disabled = true;
 	private Image image;
 
 	private float targetAlpha = 0.5f; 

@@ -85,7 +85,7 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	private void ShakeLogo(){
-		GameLogo.DOShakeScale (UnityEngine.Random.Range (2, 3), 0.1f, 5, 50).OnComplete (ContinueShakingLogo);
+		GameLogo.DOShakeScale (UnityEngine.Random.Range (2f, 3f), 0.1f, 5, 50).OnComplete (ContinueShakingLogo);
 	}
 	
 	private void RejoinSplitGroups(){

@@ -20,15 +20,16 @@ public class LevelSelection : MonoBehaviour {
 			Debug.Log("No levels set for selection");
 		}
 
-		// Every start marks Level1 complete with 2 stars and saves, overwriting whatever was
-		// stored for it.
+		// Marks Level1 complete with 2 stars and saves, unless a completed Level1 is already stored.
 		LevelInfo info = new LevelInfo();
 		info.Name = "Level1";
 		info.IsComplete = true;
 		info.Stars = 2;
 		info.GooSurvived = 1.0f;
-		SaveLoad.SaveFile.AddLevelDetails(info);
-		SaveLoad.Save();
+		if(!SaveLoad.SaveFile.GetLevelDetails(info.Name).IsComplete) {
+			SaveLoad.SaveFile.AddLevelDetails(info);
+			SaveLoad.Save();
+		}
 
 
 		int levelNo = 0;
@@ -78,7 +79,7 @@ public class LevelSelection : MonoBehaviour {
 				
 				// Landscape cells are sized from the height only, at 75% of it, because the row
 				// scrolls sideways.
-				float sizeH = (rect.rect.height - this.verticalLayout.padding.top*2);
+				float sizeH = (rect.rect.height - this.horizontalLayout.padding.top*2);
 				
 				// Calc size
 				float spacingH = sizeH * 0.1f;

@@ -10,7 +10,7 @@ public class MoveBGObject : MonoBehaviour
     public float time = 2;
     public float topY = 0;
     public float bottomY = 0;
-    public Ease ease;
+    public Ease ease = Ease.InOutQuint;
 
     // Use this for initialization
     void Start()
@@ -29,11 +29,11 @@ public class MoveBGObject : MonoBehaviour
     {
         // Each leg's completion callback starts the opposite leg, which keeps the loop running.
         TweenCallback cb = new TweenCallback(MoveDown);
-        GetComponent<SpriteRenderer>().transform.DOLocalMoveY(topY, time).SetEase(Ease.InOutQuint).OnComplete(cb);
+        GetComponent<SpriteRenderer>().transform.DOLocalMoveY(topY, time).SetEase(ease).OnComplete(cb);
     }
     private void MoveDown()
     {
         TweenCallback cb = new TweenCallback(MoveUp);
-        GetComponent<SpriteRenderer>().transform.DOLocalMoveY(bottomY, time).SetEase(Ease.InOutQuint).OnComplete(cb);
+        GetComponent<SpriteRenderer>().transform.DOLocalMoveY(bottomY, time).SetEase(ease).OnComplete(cb);
     }
 }

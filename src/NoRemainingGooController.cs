@@ -25,16 +25,18 @@ public class NoRemainingGooController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Restores full scale, which makes the window visible again.
+	/// Restores full scale of the window and its back panel, which makes it visible again.
 	/// </summary>
 	public void EnableOnPlay()
 	{
 		transform.localScale = new Vector3(1, 1, 1);
+		rect.localScale = new Vector3(1, 1, 1);
 	}
 
 	public void ScaleIn()
 	{
 		EnableOnPlay();
+		rect.localScale = new Vector3(0, 0, 0);
 		rect.DOScale(new Vector3(1, 1, 1), 0.5f);
 	}
 }

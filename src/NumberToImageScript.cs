@@ -29,15 +29,15 @@ public class NumberToImageScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Two-digit display. For 47, images[0] gets array[4] and images[1] gets array[7]. Below 10,
-    /// the tens image is hidden.
+    /// Two-digit display. For 47, images[0] gets array[4] and images[1] gets array[7]; from 100 on
+    /// only the last two digits show. Below 10, the tens image is hidden.
     /// </summary>
     public void SetNumber(int number)
     {
         if (number >= 10)
         {
             images[0].enabled = true;
-            images[0].sprite = array[number / 10];
+            images[0].sprite = array[number / 10 % 10];
             images[1].sprite = array[number % 10];
         }
         else

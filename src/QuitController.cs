@@ -31,10 +31,12 @@ public class QuitController : MonoBehaviour {
 
 	public void EnableOnPlay() {
 		this.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
+		this.rect.localScale = new Vector3(1.0f,1.0f,1.0f);
 	}
 
 	public void ScaleIn() {
 		this.EnableOnPlay();
+		this.rect.localScale = new Vector3(0.0f,0.0f,0.0f);
 		this.rect.DOScale(new Vector3(1.0f,1.0f,1.0f), 0.5f);
 	}
 

@@ -61,7 +61,7 @@ public class RenderCollidersToTexture : MonoBehaviour
             {
                 MeshRenderer quad = (MeshRenderer)gameObject.GetComponentsInChildren(typeof(MeshRenderer), true)[0];
                 quad.gameObject.SetActive(true);
-                quad.material.SetTexture(0, lvltex);
+                quad.material.mainTexture = lvltex;
 
                 float size = Mathf.Max(perimiter.transform.position.y - bottomRight.transform.position.y + 1f, bottomRight.transform.position.x - perimiter.transform.position.x + 1f);
 

@@ -56,6 +56,7 @@ public class ResizeLvl : ParamaterisedObject
            
             // Also moves the marker, so the marker branch will not fire on the next check.
             LvlBR.transform.position = (lastLvlBR =TL.transform.position + actualSize);
+            OldScale = LvlBR.transform.position;
             return true;
         }
 
@@ -70,6 +71,7 @@ public class ResizeLvl : ParamaterisedObject
             // The inverse of the step above: the marker's offset from TL, divided by the screen
             // size.
             LvlSize = new Vector3(actualSize.x / screenSize.x, actualSize.y / screenSize.y, 1);
+            lastLvlSize = LvlSize;
             
             return true;
         }

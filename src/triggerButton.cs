@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Fires once each time the pushed part crosses below zero, and re-arms only after it moves back
-/// past 0.3, so jitter near zero never fires twice.
+/// past 0.3, so jitter near zero never fires twice. With TriggerOnlyOnce it never re-arms.
 /// </summary>
 public class triggerButton : ParamaterisedObject
 {
@@ -27,7 +27,7 @@ public class triggerButton : ParamaterisedObject
 
         if (IgnoreTrigger)
         {
-            if (PushyPart.transform.localPosition.x > 0.3f)
+            if (PushyPart.transform.localPosition.x > 0.3f && !TriggerOnlyOnce)
             {
                 IgnoreTrigger = false;
             }

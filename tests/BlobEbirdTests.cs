@@ -106,6 +106,9 @@ public class BlobEbirdTests : GameTest {
 		Frames(1);
 		Assert.True(Obj("Score").transform.Find("Tens").GetComponent<Image>().enabled);
 		Assert.Equal("12", Digit("Score", "Tens") + Digit("Score", "Units"));
+		for (int i = 0; i < 100; i++) Gm.AddToPipesPassed();
+		Frames(1);
+		Assert.Equal("12", Digit("Score", "Tens") + Digit("Score", "Units"));
 	}
 
 	[Fact]

@@ -150,11 +150,13 @@ public class TiltTests : BlobTest {
 	[Fact]
 	public void AttachedSpriteFollowsAndTurnsWithItsParticles () {
 		AttachToParticle a = null;
+		ParticleSystem sparks = null;
 		Scene(() => {
 			Blob(0, 0);
 			LPFixtureBox box = Body<LPFixtureBox>("Sprite", 0, 0, LPBodyTypes.Static), angle = Body<LPFixtureBox>("AngleControl", 0.5f, 0, LPBodyTypes.Static);
 			box.Size = angle.Size = new Vector2(0.25f, 0.05f);
 			angle.transform.SetParent(box.transform);
+			(sparks = Add<ParticleSystem>("Sparks")).transform.SetParent(box.transform);
 			a = box.gameObject.AddComponent<AttachToParticle>();
 		});
 		Frames(1);
@@ -165,6 +167,7 @@ public class TiltTests : BlobTest {
 		Near(new Vector3(0.05f, 0), s);
 		Assert.Equal(s, a.transform.position);
 		Assert.Equal(Mathf.Atan2(t.y, t.x - s.x) * Mathf.Rad2Deg, a.transform.eulerAngles.z, 2);
+		Assert.True(sparks.time > 0.4f);
 	}
 }
 
@@ -296,6 +299,10 @@ public class PieceTests : BlobTest {
 		Assert.Equal(0, Turn("Hinge"), 2);
 		Assert.Equal(0, Obj("Slide").transform.position.x, 3);
 		Assert.Equal(0, Turn("Paddle"), 2);
+		Find<triggerButton>().TriggerOnlyOnce = true;
+		Push(0.4f);
+		Push(-0.1f);
+		Assert.Equal(0, Turn("Hinge"), 2);
 	}
 
 	[Fact]
@@ -311,8 +318,8 @@ public class PieceTests : BlobTest {
 			Add<LevelDetails>("Details");
 		});
 		Load("Level9");
-		loader.LoadLevel(a);
-		Frames(1);
+		loader.StartCoroutine(loader.LoadLevel(a));
+		Frames(5);
 		Assert.Null(Obj("Old"));
 		Near(new Vector3(30, -20), loader.LvlBottomRight.transform.position);
 		Assert.False(loader.man.IsLevelTimed);

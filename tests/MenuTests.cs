@@ -145,13 +145,15 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void LockedLevelShowsNoStarsEvenWhenSaved () {
+	public void SavedStarsStayAndShowOnlyOnUnlockedLevels () {
 		SaveLoad.SaveFile = new SaveFile();
+		SaveLoad.SaveFile.AddLevelDetails(new LevelInfo { Name = "Level1", IsComplete = true, Stars = 3 });
 		SaveLoad.SaveFile.AddLevelDetails(new LevelInfo { Name = "Level3", Stars = 4 });
 		Load("MainMenu");
 		Frames(1);
 		SetupLevelButton[] buttons = LevelButtons();
 		Assert.Equal(new[] { true, true, false, false }, buttons.Select(b => b.GetComponent<UnityEngine.UI.Button>().interactable));
+		Assert.Equal(3, FullStars(buttons[0]));
 		Assert.Equal(0, FullStars(buttons[2]));
 	}
 
@@ -205,6 +207,10 @@ public class MenuTests : GameTest {
 		Load("MainMenu");
 		Frames(1);
 		Player().GooLeft = 1;
+		NoRemainingGooController noGoo = Find<NoRemainingGooController>();
+		noGoo.EnableOnPlay();
+		Assert.Equal(1, Obj("NoGooWindow").transform.Find("BackPanel").localScale.x);
+		noGoo.DisableWhenComplete();
 		Click("LevelSelectButton(Clone)");
 		Frames(61);
 		Click("PlayLevel");

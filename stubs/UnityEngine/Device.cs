@@ -50,6 +50,7 @@ namespace UnityEngine {
 
 	public class AsyncOperation : YieldInstruction {
 		internal int level;
+		internal bool additive;
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
 	}
@@ -65,7 +66,11 @@ namespace UnityEngine {
 			if (Engine.inFrame) Engine.pendingLevel = index;
 			else Engine.LoadScene(index, false);
 		}
-		public static void LoadLevelAdditive (int index) { Engine.LoadScene(index, true); }
+		public static AsyncOperation LoadLevelAdditiveAsync (int index) {
+			AsyncOperation op = new AsyncOperation { level = index, additive = true };
+			Engine.loads.Add(op);
+			return op;
+		}
 		public static AsyncOperation LoadLevelAsync (string name) {
 			AsyncOperation op = new AsyncOperation { level = Engine.SceneIndex(name) };
 			Engine.loads.Add(op);

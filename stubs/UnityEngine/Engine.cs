@@ -76,8 +76,8 @@ namespace UnityEngine {
 		}
 
 		internal static IEnumerable<Object> FindAll (Type type) {
-			return objects.Where(g => g.activeInHierarchy && !g.dying).SelectMany(g => g.components)
-				.Where(c => type.IsInstanceOfType(c) && !c.destroyed && !c.dying).ToList();
+			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+				.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToList();
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours () {
@@ -122,7 +122,7 @@ namespace UnityEngine {
 			foreach (AsyncOperation op in loads.ToList()) {
 				if (op.progress < 0.9f) { op.progress += 0.3f; continue; }
 				loads.Remove(op);
-				LoadScene(op.level, false);
+				LoadScene(op.level, op.additive);
 				op.progress = 1;
 				op.isDone = true;
 			}

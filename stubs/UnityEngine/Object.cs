@@ -7,7 +7,7 @@ using System.Linq;
 namespace UnityEngine {
 	public class Object {
 		string objName = "";
-		[NonSerialized] internal bool destroyed, dying;
+		[NonSerialized] internal bool destroyed;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
 
@@ -20,14 +20,13 @@ namespace UnityEngine {
 		public override bool Equals (object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
 		public override int GetHashCode () { return base.GetHashCode(); }
 		public override string ToString () { return name; }
-		internal Object Copy () { Object o = (Object)MemberwiseClone(); o.destroyed = o.dying = false; return o; }
+		internal Object Copy () { Object o = (Object)MemberwiseClone(); o.destroyed = false; return o; }
 
 		public static Object Instantiate (Object original) { return Engine.Clone(original, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, Tuple.Create(position, rotation)); }
 		public static void Destroy (Object obj) { Destroy(obj, 0); }
 		public static void Destroy (Object obj, float t) {
 			if (obj == null) return;
-			if (t <= 0) obj.dying = true;
 			Engine.destroys.Add(Tuple.Create(obj, Time.time + t));
 		}
 		public static void DontDestroyOnLoad (Object target) {
@@ -117,8 +116,8 @@ namespace UnityEngine {
 				foreach (MonoBehaviour m in GetComponents<MonoBehaviour>()) Engine.Send(m, methodName);
 		}
 
-		public static GameObject Find (string name) { return Engine.objects.FirstOrDefault(g => g.name == name && !g.dying && g.activeInHierarchy); }
-		public static GameObject[] FindGameObjectsWithTag (string tag) { return Engine.objects.Where(g => g.tag == tag && !g.dying && g.activeInHierarchy).ToArray(); }
+		public static GameObject Find (string name) { return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
+		public static GameObject[] FindGameObjectsWithTag (string tag) { return Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 
 	public class Component : Object {

@@ -63,7 +63,6 @@ namespace UnityEngine {
 		public Vector2 mainTextureScale = Vector2.one;
 		public Vector2 mainTextureOffset;
 		public Texture mainTexture;
-		public void SetTexture (int nameID, Texture value) { mainTexture = value; }
 	}
 
 	public enum TextureFormat { RGB24 = 3 }
@@ -129,13 +128,18 @@ namespace UnityEngine {
 		public void Play () { playingUntil = Time.time + 1; }
 	}
 
-	// Counts what it emits; nothing is simulated or drawn.
+	// Counts what it emits and how long it has played; nothing is simulated or drawn.
 	public class ParticleSystem : Component {
 		public float playbackSpeed = 1;
 		public bool isPlaying { get; private set; }
 		public int particleCount { get; private set; }
+		[NonSerialized] float started;
+		public float time { get { return isPlaying ? Time.time - started : 0; } }
 		public void Emit (int count) { particleCount += count; }
-		public void Play () { isPlaying = true; }
+		public void Play () {
+			if (!isPlaying) started = Time.time;
+			isPlaying = true;
+		}
 		public void Stop () { isPlaying = false; }
 	}
 }
