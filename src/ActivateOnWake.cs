@@ -11,13 +11,13 @@ public class ActivateOnWake : MonoBehaviour {
 	/// </summary>
 	void Awake () 
 	{
-		foreach(GameObject jimmy in stufftowake)
+		foreach(GameObject toWake in stufftowake)
 		{
-			jimmy.SetActive(true);
+			toWake.SetActive(true);
 		}
-		foreach(GameObject osteoporosis in stufftoalwayswake)
+		foreach(GameObject toAlwaysWake in stufftoalwayswake)
 		{
-			osteoporosis.SetActive(true);
+			toAlwaysWake.SetActive(true);
 		}
 	}
 }

@@ -6,7 +6,7 @@ public class NoRemainingGooController : MonoBehaviour
 {
 
 	private RectTransform rect;
-	private Image backPanel;
+	private Image image;
 
 
 	// Use this for initialization
@@ -15,7 +15,7 @@ public class NoRemainingGooController : MonoBehaviour
 		// Hides the window by scaling the back panel and the whole object to zero.
 		rect = base.transform.FindChild("BackPanel").GetComponent<RectTransform>();
 		rect.localScale = new Vector3(0, 0, 0);
-		backPanel = GetComponent<Image>();
+		image = GetComponent<Image>();
 		DisableWhenComplete();
 	}
 

@@ -30,16 +30,16 @@ public class QuickOptionsMenu : MonoBehaviour {
 		// Every call starts new tweens on top of any still running; scalingIn tracks the intended
 		// state, not whether the animation has finished.
 		this.rect.DOScale(new Vector2(1.0f,1.0f), 0.5f).SetEase(this.curve);
-		foreach(Transform re in this.transform) {
-			RectTransform re2 = re.GetComponent<RectTransform>();
+		foreach(Transform child in this.transform) {
+			RectTransform childRect = child.GetComponent<RectTransform>();
 			// Each child shakes for 1 s, then is tweened back to scale 1 so the shake does not
 			// leave it distorted.
-			re2.DOShakeScale(1.0f, 0.3f, 5, 40.0f).OnComplete(ensureScaledBackToNormal);
+			childRect.DOShakeScale(1.0f, 0.3f, 5, 40.0f).OnComplete(ensureScaledBackToNormal);
 		}
 
 		if(this.triggerButton) {
-			RectTransform re = this.triggerButton.GetComponent<RectTransform>();
-			re.DOShakeScale(0.5f, 0.6f, 10, 10.0f);
+			RectTransform triggerRect = this.triggerButton.GetComponent<RectTransform>();
+			triggerRect.DOShakeScale(0.5f, 0.6f, 10, 10.0f);
 		}
 	}
 
@@ -48,8 +48,8 @@ public class QuickOptionsMenu : MonoBehaviour {
 		this.rect.DOScale(new Vector2(0.0f,0.0f), 0.5f).SetEase(this.curve);
 
 		if(this.triggerButton) {
-			RectTransform re = this.triggerButton.GetComponent<RectTransform>();
-			re.DOShakeScale(0.5f, 0.4f, 6, 10.0f);
+			RectTransform triggerRect = this.triggerButton.GetComponent<RectTransform>();
+			triggerRect.DOShakeScale(0.5f, 0.4f, 6, 10.0f);
 		}
 	}
 	
@@ -65,13 +65,13 @@ public class QuickOptionsMenu : MonoBehaviour {
 	/// Also restores the trigger button, which was shaken as well.
 	/// </summary>
 	private void ensureScaledBackToNormal() {
-		foreach(Transform re in this.transform) {
-			RectTransform re2 = re.GetComponent<RectTransform>();
-			re2.DOScale(new Vector2(1.0f,1.0f), 0.5f);
+		foreach(Transform child in this.transform) {
+			RectTransform childRect = child.GetComponent<RectTransform>();
+			childRect.DOScale(new Vector2(1.0f,1.0f), 0.5f);
 		}
 		if(this.triggerButton) {
-			RectTransform re = this.triggerButton.GetComponent<RectTransform>();
-			re.DOScale(new Vector2(1.0f,1.0f), 0.5f);
+			RectTransform triggerRect = this.triggerButton.GetComponent<RectTransform>();
+			triggerRect.DOScale(new Vector2(1.0f,1.0f), 0.5f);
 		}
 	}
 

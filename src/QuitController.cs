@@ -8,14 +8,14 @@ using DG.Tweening;
 public class QuitController : MonoBehaviour {
 	
 	private RectTransform rect;
-	private Image backPanel;
+	private Image image;
 
 	// Use this for initialization
 	void Start () {
 		// The panel is found by the child name "BackPanel", and renaming that child breaks Start.
 		this.rect = this.transform.FindChild("BackPanel").GetComponent<RectTransform>();
 		this.rect.localScale = new Vector3(0.0f,0.0f,0.0f);
-		this.backPanel = GetComponent<Image>();
+		this.image = GetComponent<Image>();
 		this.DisableWhenComplete();
 	}
 	
