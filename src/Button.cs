@@ -16,7 +16,7 @@ public class Button : MonoBehaviour {
 	IEnumerator PlayEffect(){
 		// The effect appears 0.4 seconds after the click.
 		yield return new WaitForSeconds(0.4f);
-		Transform effect = Instantiate(effectToPlay,effectPos,Quaternion.Euler(effectAngle,0,0)) as Transform;
+		Instantiate(effectToPlay,effectPos,Quaternion.Euler(effectAngle,0,0));
 
 	}
 }

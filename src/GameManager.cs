@@ -63,10 +63,6 @@ public class GameManager : MonoBehaviour {
 			ScrollSpeed = ScrollSpeed + Acceleration * Time.deltaTime;
 		}
 
-		LevelDetails levelDetails = FindObjectOfType<LevelDetails> ();
-		
-		CollisionManager collisionManager = FindObjectOfType<CollisionManager> ();
-		
 		// The game is lost once fewer than minWin particles remain. The ad fires only on the first
 		// such frame, because EndGame pauses.
 		if (sys.Particles.Length < minWin) {
@@ -112,7 +108,6 @@ public class GameManager : MonoBehaviour {
 
 		List<LPParticleGroup> groupsToAdd = new List<LPParticleGroup> ();
 		foreach (LPParticleGroup group in sys.Groups) {
-			int sizeOfTestArray = Math.Min (5, group.GetParticleCount ());
 			if (Blob.GetPtr () != group.GetPtr ()) {
 				var array = GetContactsInGroupArray (newContacts, group);
 				int trueResults = array.Where (c => c > 0).Count ();

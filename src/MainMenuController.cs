@@ -59,7 +59,7 @@ public class MainMenuController : MonoBehaviour {
 
 	public void Quit() {
 		// Finds inactive children too; throws if no QuitController exists under this object.
-		QuitController quitC = (QuitController)this.gameObject.GetComponentsInChildren(typeof(QuitController), true)[0] as QuitController;
+		QuitController quitC = this.gameObject.GetComponentsInChildren(typeof(QuitController), true)[0] as QuitController;
 		quitC.ScaleIn();
 	}
 

@@ -56,7 +56,7 @@ public class RenderCollidersToTexture : MonoBehaviour
         {
             string lvlname = Application.loadedLevelName;
             // The texture must sit in a Resources folder and be named exactly like the scene.
-            Texture lvltex = (Texture)Resources.Load<Texture>(lvlname);
+            Texture lvltex = Resources.Load<Texture>(lvlname);
             if (lvltex != null)
             {
                 MeshRenderer quad = (MeshRenderer)gameObject.GetComponentsInChildren(typeof(MeshRenderer), true)[0];

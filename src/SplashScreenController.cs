@@ -22,7 +22,7 @@ public class SplashScreenController : MonoBehaviour {
 
 	public void Back() {
 		// Throws if no QuitController is under this object, inactive ones included.
-		QuitController quitC = (QuitController)this.gameObject.GetComponentsInChildren(typeof(QuitController), true)[0] as QuitController;
+		QuitController quitC = this.gameObject.GetComponentsInChildren(typeof(QuitController), true)[0] as QuitController;
 		quitC.ScaleIn();
 	}
 
